@@ -2,7 +2,6 @@ using ScanDemo.ViewModels;
 using System;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.Automation;
 using Xamarin.Forms.Xaml;
 
 namespace ScanDemo.Views
@@ -26,6 +25,7 @@ namespace ScanDemo.Views
         }
         void Cancel_Clicked(object sender, EventArgs e)
         {
+            Navigation.PopModalAsync(true);
         }
         void Save_Clicked(object sender, EventArgs e)
         {

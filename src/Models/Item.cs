@@ -1,0 +1,8 @@
+namespace ScanDemo.Models
+{
+    public class Item
+    {
+        public string Text { get; set; }
+        public string Description { get; set; }
+    }
+}
