@@ -19,6 +19,7 @@ namespace ScanDemo.ViewModels
             get => Application.Current.Properties.TryGetValue(nameof(UserName), out var name) ? (string)name : "Please set a Username";
             set
             {
+                if (value == UserName) return;
                 Application.Current.Properties[nameof(UserName)] = value;
                 Application.Current.SavePropertiesAsync();
                 MessagingCenter.Send(this, nameof(UserName));
