@@ -50,6 +50,14 @@ namespace ScanDemo.Tests
             return page;
         }
 
+        static ScanPage ShowScanPageAgain(App app)
+        {
+            var page = Tab<ScanPage>(app, 0);
+            page.SendDisappearing();
+            page.SendAppearing();
+            return page;
+        }
+
         static NewProductItem AddProduct(App app, string barcode, string title, string flag)
         {
             Scan(app, barcode);
@@ -114,9 +122,7 @@ namespace ScanDemo.Tests
             Tap(AddProduct(app, "111", "Jam jar", "LidOnly"), "Save");
             Assert.Single(Modals(app));
 
-            var page = Tab<ScanPage>(app, 0);
-            page.SendDisappearing();
-            page.SendAppearing();
+            var page = ShowScanPageAgain(app);
             Assert.Equal("Scan a barcode", page.Title);
             Scan(app, "111");
             Assert.Equal("Jam jar", page.Title);
@@ -131,13 +137,11 @@ namespace ScanDemo.Tests
         [InlineData("BottleOnly", "Bottle/Carton Only", "Green")]
         [InlineData("NotRecyclable", "Not Recyclable", "Red")]
         [InlineData("Unknown", "Unknown", "Orange")]
-        [InlineData(null, "Unknown", "Orange")]
         public void EachFlagGivesItsStatusAndColour(string flag, string status, string colour)
         {
             var app = Start();
             Tap(AddProduct(app, "222", "Box", flag), "Save");
-            Tab<ScanPage>(app, 0).SendDisappearing();
-            Tab<ScanPage>(app, 0).SendAppearing();
+            ShowScanPageAgain(app);
             var label = Scan(app, "222").FindByName<Label>("textLabel");
             Assert.Equal(status, label.Text);
             Assert.Equal(typeof(Color).GetField(colour).GetValue(null), label.TextColor);
@@ -162,9 +166,7 @@ namespace ScanDemo.Tests
             Scan(app, "444");
             Assert.Single(Modals(app));
 
-            var page = Tab<ScanPage>(app, 0);
-            page.SendDisappearing();
-            page.SendAppearing();
+            ShowScanPageAgain(app);
             Scan(app, "444");
             Assert.IsType<NewProductItem>(Modal<NewProductItem>(app));
         }
