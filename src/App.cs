@@ -21,7 +21,7 @@ namespace ScanDemo
 
         protected override void OnStart()
         {
-            if (!Properties.ContainsKey("UserName"))
+            if (!Properties.ContainsKey(nameof(ViewModels.AboutViewModel.UserName)))
                 MainPage.Navigation.PushModalAsync(new SetProfile());
         }
     }
